@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[AddComponentMenu("MiniMap/Marker Group")]
+[RequireComponent(typeof(RectTransform))]
+public class MarkerGroup : MonoBehaviour
+{
+    private RectTransform _rectTransform;
+    public RectTransform MarkerGroupRect
+    {
+        get
+        {
+            // Cached on first use. RequireComponent ensures a RectTransform exists.
+            if (!_rectTransform)
+            {
+                _rectTransform = GetComponent<RectTransform>();
+            }
+            return _rectTransform;
+        }
+    }
+}
