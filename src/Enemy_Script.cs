@@ -177,7 +177,7 @@ public class Enemy_Script : MonoBehaviour
 		}
 		else
 		{
-			ANI.SetBool ("roll", true);
+			ANI.SetBool ("slide", true);
 		}
 	}
 

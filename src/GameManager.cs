@@ -136,10 +136,10 @@ public class GameManager : MonoBehaviour
 
         }
 
-        if (secs < 10)
+        if (Mathf.Ceil(secs) < 10)
         {
-            // Ceil keeps the display from showing 0 while time remains; 9.2 seconds shows "0m:10"
-            // is avoided because secs below 10 reads "0" plus 10 only at exactly 10.
+            // Ceil keeps the display from showing 0 while time remains. The padding tests the shown
+            // value, so 9.5 seconds shows ":10" and 8.5 shows ":09".
             time_txt.text = "0" + mins + ":0" + (int)Mathf.Ceil(secs);
         }
         else {

@@ -48,7 +48,7 @@ public class Weapon_shop : MonoBehaviour {
         for (int i = 0; i < weapon_unlocked.Length; i++)
         {
             // Equipped shows green with a selected marker; owned shows equip only; locked shows
-            // buy, equip and price.
+            // buy and price.
             if (weapon_unlocked[i] == 1)
             {
                 if (i == selected_weapon)
@@ -70,7 +70,7 @@ public class Weapon_shop : MonoBehaviour {
             else {
                 weapons_cont[i].color = Color.yellow;
                 weapons_buy_btns[i].SetActive(true);
-                weapons_equip_btns[i].SetActive(true);
+                weapons_equip_btns[i].SetActive(false);
                 weapons_selected[i].SetActive(false);
                 weapons_price_tag[i].SetActive(true);
                 weapons_price_txt[i].text = string.Empty + weapons_price[i];
