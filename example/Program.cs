@@ -17,9 +17,10 @@ for (string line; !Engine.quit && (line = Console.ReadLine()) != null;)
     {
         Play.command(line);
     }
-    catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+    catch (Exception e)
     {
-        Console.WriteLine("? " + e.Message);
+        // As in Unity, an error is logged and play goes on.
+        Console.WriteLine($"{e.GetType().Name}: {e.Message}");
     }
     if (!Engine.quit)
         Console.Write(Play.screen());

@@ -20,7 +20,11 @@ namespace UnityEngine
             parameters[name] = value;
         }
 
-        public void SetTrigger(string name) => Console.WriteLine($"[{this.name}] {name}");
+        public void SetTrigger(string name)
+        {
+            parameters[name] = true;
+            Console.WriteLine($"[{this.name}] {name}");
+        }
     }
 
     public class AudioSource : Behaviour
