@@ -52,6 +52,7 @@ public abstract class Game : IDisposable
     protected static bool shown(string name) => GameObject.Find(name);
     protected static Enemy_Script[] soldiers() => UnityEngine.Object.FindObjectsOfType<Enemy_Script>();
 
-    protected int count(string line) => printed.ToString().Split('\n').Count(l => l == line);
+    /// <summary>How many printed lines begin with start.</summary>
+    protected int count(string start) => printed.ToString().Split('\n').Count(l => l.StartsWith(start));
     protected string last => printed.ToString().TrimEnd('\n').Split('\n').Last();
 }
