@@ -29,7 +29,12 @@ namespace UnityEngine
         {
             GameObject source = original as GameObject, clone = new GameObject(source.name + "(Clone)");
             foreach (Component c in source.components.Where(c => !(c is Transform)))
-                clone.add((Component)c.MemberwiseClone());
+            {
+                Component copy = (Component)c.MemberwiseClone();
+                if (copy is MonoBehaviour b)
+                    b.awoken = b.started = false;
+                clone.add(copy);
+            }
             clone.transform.position = position;
             clone.transform.rotation = rotation;
             return clone as T;
