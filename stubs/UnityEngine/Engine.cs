@@ -64,7 +64,7 @@ namespace UnityEngine
 
         internal static void awake()
         {
-            foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>().Where(b => !b.awoken))
+            foreach (MonoBehaviour b in running().Where(b => !b.awoken))
             {
                 b.awoken = true;
                 call(b, "Awake");
