@@ -41,9 +41,8 @@ public class Sound_Manager : MonoBehaviour {
     public void play_sound (string S) {
         if (S == "bullet_miss")
         {
-            // The upper bound is exclusive, giving 0 to 4; values 3 and 4 both reach the last
-            // clip, so bullet_miss4 plays twice as often as each of the others.
-            int i = Random.Range(0, 5);
+            // The upper bound is exclusive, giving 0 to 3: one even choice of the four clips.
+            int i = Random.Range(0, 4);
             if (i == 0)
             {
                 AS.PlayOneShot(bullet_miss1);

@@ -187,8 +187,9 @@ public class MissionTests : Game
             Sound_Manager.Instance.play_sound(name);
             Assert.Equal("[sound] " + clip, last);
         }
-        Sound_Manager.Instance.play_sound("bullet_miss");
-        Assert.StartsWith("[sound] bullet_miss", last);
+        for (int i = 0; i < 1000; i++)
+            Sound_Manager.Instance.play_sound("bullet_miss");
+        Assert.All(new[] { 1, 2, 3, 4 }, n => Assert.InRange(count("[sound] bullet_miss" + n), 175, 325));
         Sound_Manager.Instance.stop_sounds();
         Assert.Equal("[sound] ambient stopped", last);
     }
