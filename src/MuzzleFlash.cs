@@ -27,7 +27,7 @@ public class MuzzleFlash : MonoBehaviour
 		}
 
 		// The clamp stops the timer at zero instead of going negative.
-		TimeUntilHide = Mathf.Clamp(TimeUntilHide - Time.deltaTime, 0f, 2147483647f);
+		TimeUntilHide = Mathf.Clamp(TimeUntilHide - Time.deltaTime, 0f, int.MaxValue);
 		if ( TimeUntilHide <= 0f )
 		{
 			SelfRenderer.enabled = false;
