@@ -78,8 +78,7 @@ public class Enemy_Script : MonoBehaviour
 		else if (difficulty == 2) 
 		{
 			// The int overload excludes the upper bound, so this gives 0 or 1.
-			int temp_ran = Random.Range(0,2);
-			if(temp_ran == 1)
+			if(Random.Range(0,2) == 1)
 			{
 				start_shooting();
 				
@@ -115,8 +114,7 @@ public class Enemy_Script : MonoBehaviour
 			// Inside the 3.5 to 4 unit band the trick is rolled once per soldier.
 			if(distance < 4 && distance > 3.5f && !trick_ignored)
 			{
-				int ran = Random.Range(0,2);
-				if(ran == 1)
+				if(Random.Range(0,2) == 1)
 				{
 					perform_trick();
 					trick_ignored = true;
@@ -170,8 +168,7 @@ public class Enemy_Script : MonoBehaviour
 	void perform_trick()
 	{
 		running = false;
-		int ran = Random.Range(0,2);
-		if(ran == 1)
+		if(Random.Range(0,2) == 1)
 		{
 			ANI.SetBool ("roll", true);
 		}
@@ -224,8 +221,7 @@ public class Enemy_Script : MonoBehaviour
 		if (new_target) 
 		{
 			running = true;
-			int ran = Random.Range(0,cover.Count);
-			target = cover[ran];
+			target = cover[Random.Range(0,cover.Count)];
 			transform.LookAt(target);
 			ANI.SetFloat ("Force", 1);
 		} 

@@ -80,10 +80,9 @@ public class Weapon_shop : MonoBehaviour {
     }
 
     public void buy_btn(int index) {
-        int temp = weapons_price[index];
         // The price is checked here, before confirmation; confirm_buy deducts without checking
         // again.
-        if (money >= temp)
+        if (money >= weapons_price[index])
         {
             confirm_window.SetActive(true);
             // Remembered for confirm_buy, which runs from the confirm window with no index.
@@ -95,8 +94,7 @@ public class Weapon_shop : MonoBehaviour {
     }
 
     public void confirm_buy() {
-        int temp = weapons_price[selected_to_buy];
-        money -= temp;
+        money -= weapons_price[selected_to_buy];
         weapon_unlocked[selected_to_buy] = 1;
         // Passes the already reduced balance, which Save_Data stores as the new total.
         Save_Data.Instance.unlock_weapon(selected_to_buy, money);
