@@ -13,7 +13,7 @@ public class Enemy_Script : MonoBehaviour
 	public bool patrol;
 	private bool running;
 	private bool shooting;
-	private bool trick_ignored;
+	private bool trick_rolled;
 	
 	public int difficulty;
 
@@ -52,7 +52,7 @@ public class Enemy_Script : MonoBehaviour
 
 		if (!alarmed) 
 		{
-			nutural_update ();
+			natural_update ();
 		} 
 		else 
 		{
@@ -112,16 +112,16 @@ public class Enemy_Script : MonoBehaviour
 			transform.Translate (Vector3.forward * speed * Time.deltaTime * 2);
 			float distance = Vector3.Distance (transform.position, target.position);
 			// Inside the 3.5 to 4 unit band the trick is rolled once per soldier.
-			if(distance < 4 && distance > 3.5f && !trick_ignored)
+			if(distance < 4 && distance > 3.5f && !trick_rolled)
 			{
 				if(Random.Range(0,2) == 1)
 				{
 					perform_trick();
-					trick_ignored = true;
+					trick_rolled = true;
 				}
 				else
 				{
-					trick_ignored = true;
+					trick_rolled = true;
 				}
 			}
 
@@ -133,7 +133,7 @@ public class Enemy_Script : MonoBehaviour
 		}
 	}
 
-	void nutural_update()
+	void natural_update()
 	{
 		if (patrol) 
 		{
@@ -159,7 +159,7 @@ public class Enemy_Script : MonoBehaviour
 				if(distance < 15)
 				{
 					get_alarmed();
-					GameManager.Instance.alarm_emenies();
+					GameManager.Instance.alarm_enemies();
 				}
 			}
 		}

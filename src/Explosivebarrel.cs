@@ -15,7 +15,7 @@ public class Explosivebarrel : MonoBehaviour {
 	public void explode()
 	{
 		Sound_Manager.Instance.play_sound ("explosion");
-		GameManager.Instance.alarm_emenies ();
+		GameManager.Instance.alarm_enemies ();
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag ("Enemy");
 		foreach(GameObject em in enemies)
 		{

@@ -51,7 +51,7 @@ public class GameManager : MonoBehaviour
     int soldiers;
     int killed;
 
-    bool enemies_alere;
+    bool enemies_alarmed;
 
     float Alpha_;
 
@@ -198,12 +198,12 @@ public class GameManager : MonoBehaviour
         Sound_Manager.Instance.play_sound("bullet_miss");
     }
 
-    public void alarm_emenies() {
+    public void alarm_enemies() {
         // Alarms all soldiers once per mission; later calls do nothing.
-        if (enemies_alere)
+        if (enemies_alarmed)
             return;
 
-        enemies_alere = true;
+        enemies_alarmed = true;
         GameObject[] enem = GameObject.FindGameObjectsWithTag("Enemy");
         Sound_Manager.Instance.play_sound("action");
         foreach (GameObject li in enem) {

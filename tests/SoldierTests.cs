@@ -76,8 +76,8 @@ public class SoldierTests : Game
         s[0].difficulty = s[3].difficulty = 3;
         s[1].difficulty = s[2].difficulty = 1;
         Vector3 stand = s[0].transform.position, cover = s[3].waypoints[2].transform.position;
-        find<GameManager>("GUI").alarm_emenies();
-        find<GameManager>("GUI").alarm_emenies();
+        find<GameManager>("GUI").alarm_enemies();
+        find<GameManager>("GUI").alarm_enemies();
         run("wait 0.1");
         Assert.Equal(1, count("[sound] action"));
         Assert.True(s[0].ANI.GetBool("shooting") && s[1].ANI.GetBool("shooting"));
