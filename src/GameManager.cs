@@ -168,7 +168,7 @@ public class GameManager : MonoBehaviour
 
         // Re-reads the player's angles after the transform is moved, so touch look starts from the
         // spawn rotation.
-        Player.GetComponent<Player_Movement>().assign_stuff();
+        Player.GetComponent<Player_Movement>().assign_angles();
 
         Debug.Log("Mission Start");
     }

@@ -30,7 +30,7 @@ public class Player_Movement : MonoBehaviour {
 	
 	}
 
-    public void assign_stuff()
+    public void assign_angles()
     {
         xAngle = transform.eulerAngles.y;
         yAngle = transform.eulerAngles.x;
